@@ -5,7 +5,6 @@ using System.Data.Linq;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Chime.Utils;
-using Chime.Utils.Email;
 using Chime.Settings;
 using Chime.Entities;
 
