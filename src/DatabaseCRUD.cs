@@ -417,8 +417,7 @@ namespace GDPR_Tool
         /// <summary>
         /// Every agent message in the sessions the expert took part in is replaced whole, every
         /// comment in those sessions is replaced, and seeker messages have matched strings
-        /// replaced. Chat room, profile and queue changes match OverwriteExpertData but add nothing
-        /// to the report here.
+        /// replaced. Chat room, profile and queue changes match OverwriteExpertData.
         /// </summary>
         public static Reporting RemoveExpertData(int exp, Reporting report)
         {
@@ -507,6 +506,7 @@ namespace GDPR_Tool
                     foreach (ChatRoomMessage crm in em.ChatRoomMessages.Where(a => a.SenderExpertID == em.ExpertID))
                     {
                         crm.MessageText = "Redacted Mesage";
+                        report.crMessagesEdited += 1;
                     }
 
                     em.Email = "Redacted-Agent@no.email";
@@ -514,6 +514,7 @@ namespace GDPR_Tool
                     em.LastName = "Agent";
                     em.LoginName = "RedactedAgent";
                     em.URI = "sip:Redacted-Agent@no.email";
+                    report.personalInfoRemoved += 5;
                     em.IsAdmin = false;
                     em.IsArchived = true;
 
@@ -522,6 +523,7 @@ namespace GDPR_Tool
                     {
                         qe.IsArchived = true;
                         qe.RemovedTimestamp = DateTime.UtcNow;
+                        report.queuesRemoved += 1;
                     }
 
                     dc.SubmitChanges();
