@@ -18,8 +18,7 @@ namespace Chime.Settings
 
         public static void Initialize(string path)
         {
-            XDocument document = XDocument.Load(path);
-            Document = document;
+            Document = XDocument.Load(path);
             Folder = Path.GetDirectoryName(Path.GetFullPath(path));
         }
     }
