@@ -84,10 +84,10 @@ namespace GDPR_Tool
                         Log.Info("Timer finished");
                         if (Properties.Settings.Default.GenerateReports)
                         { // user wants to generate reports in the configured reports folder
-                            // The file name holds year, month, day and two-digit minutes ("mmm"
-                            // formats the same as "mm"). The prefix ends with "_" and the format
-                            // starts with "_", giving a double underscore.
-                            report.ExportBulkToCSV(Properties.Settings.Default.ReportsPath + "\\GDPR_Bulk_Delete_Report_" + DateTime.Now.ToString("_yyyy_MM_dd_mmm") + ".csv");
+                            // The file name holds year, month, day, hour and minutes. The prefix
+                            // ends with "_" and the format starts with "_", giving a double
+                            // underscore.
+                            report.ExportBulkToCSV(Properties.Settings.Default.ReportsPath + "\\GDPR_Bulk_Delete_Report_" + DateTime.Now.ToString("_yyyy_MM_dd_HHmm") + ".csv");
                             Log.Info("Just exported to csv");
                         }
                         else
@@ -98,7 +98,7 @@ namespace GDPR_Tool
                             { // user wants to export to csv
                                 Log.Info("User selected to export report");
                                 saveReportFileDialog.Filter = "CSV|*.csv";
-                                saveReportFileDialog.FileName = "GDPR_Bulk_Delete_Report_" + DateTime.Now.ToString("_yyyy_MM_dd_mmm");
+                                saveReportFileDialog.FileName = "GDPR_Bulk_Delete_Report_" + DateTime.Now.ToString("_yyyy_MM_dd_HHmm");
 
                                 bool loop = false;
 
@@ -161,6 +161,8 @@ namespace GDPR_Tool
             {
                 Log.Error("Exception in " + exp.TargetSite.Name, exp);
                 Console.WriteLine("Exception in " + exp.TargetSite.Name, exp);
+                SetOverlay(false);
+                MessageBoxEx.Show(this, "Something went wrong when trying to run the bulk delete. Please try again...", "Error");
             }
         }
 

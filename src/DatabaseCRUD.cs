@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Data.Linq;
 using Chime.Entities;
 using Chime.Utils;
@@ -114,8 +115,8 @@ namespace GDPR_Tool
             {
                 using (QMLyncDataContext dc = DataExtensions.GetContext())
                 {
-                    // An unknown id gives null here and the next line throws, so the method
-                    // returns the report unchanged through the catch.
+                    // An unknown id gives null here and the next line throws, and the catch
+                    // hands the exception on to the caller.
                     Expert em = dc.Experts.FirstOrDefault(ex => ex.ExpertID == exp);
                     Log.Info(String.Format("Begining to overwrite the Expert data for {0} {1}", em.FirstName, em.LastName));
 
@@ -163,9 +164,9 @@ namespace GDPR_Tool
                                 foreach (string searchTerm in searchItems)
                                 {
                                     // The empty check is needed because every string contains "",
-                                    // and String.Replace throws ArgumentException for an empty old
-                                    // value. An empty profile field would otherwise end the whole
-                                    // call in the catch.
+                                    // and an empty term would match between every two characters.
+                                    // An empty profile field would otherwise fill the message with
+                                    // "Redacted".
                                     if(searchTerm != "" && m.Message1.ToLower().Contains(searchTerm))
                                     {
                                         //find where the string is in the message
@@ -175,20 +176,15 @@ namespace GDPR_Tool
                                         //this is to have the text that is in front of our replace term to make the replace for sure, in case the message has different case sensitivity(ie lowercase first name)
                                         string replaceTerm = m.Message1.Substring(index, searchTerm.Length);
                                         // replaceTerm is cut from the original text at the first
-                                        // case-insensitive hit, so it carries that hit's casing.
-                                        // Replace is ordinal and swaps every occurrence with
-                                        // exactly that casing. Example: "thanks John" with term
-                                        // "john" gives index 7, replaceTerm "John" and "thanks
-                                        // Redacted".
-                                        m.Message1 = m.Message1.Replace(replaceTerm, "Redacted");
+                                        // case-insensitive hit. The replace ignores case too, so
+                                        // every occurrence goes, whatever its casing. Example:
+                                        // "thanks John, john" with term "john" gives "thanks
+                                        // Redacted, Redacted".
+                                        m.Message1 = Regex.Replace(m.Message1, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
                                         report.personalInfoRemoved += 1;
                                         report.messagesEdited += 1;
                                     }
                                 }
-                                // Every message in the session adds one here on top of the
-                                // increments above. messagesEdited therefore counts edits, and one
-                                // message can add several.
-                                report.messagesEdited += 1;
                             }
 
                             //SessionEmail comments are not searched as they usually are something regarding the system, who gets the email, etc
@@ -202,7 +198,7 @@ namespace GDPR_Tool
                                     {
                                         int index = sc.Comment.ToLower().IndexOf(search);
                                         string replaceTerm = sc.Comment.Substring(index, search.Length);
-                                        sc.Comment = sc.Comment.Replace(replaceTerm, "Redacted");
+                                        sc.Comment = Regex.Replace(sc.Comment, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
                                         report.personalInfoRemoved += 1;
                                         report.commentsEdited += 1;
                                     }
@@ -270,11 +266,11 @@ namespace GDPR_Tool
             }
             catch (Exception ex)
             {
-                // The report is returned even on failure, holding any counts added before the
-                // exception.
+                // The caller is told of the failure. The report keeps any counts added before
+                // the exception.
                 Log.Error("Exception in " + ex.TargetSite.Name, ex);
                 Console.WriteLine("Exception in " + ex.TargetSite.Name, ex);
-                return report;
+                throw;
             }
         }
 
@@ -289,8 +285,8 @@ namespace GDPR_Tool
             {
                 using (QMLyncDataContext dc = DataExtensions.GetContext())
                 {
-                    // An unknown id gives null here and the next line throws, so the report comes
-                    // back unchanged.
+                    // An unknown id gives null here and the next line throws, and the catch
+                    // hands the exception on to the caller.
                     Seeker sm = dc.Seekers.FirstOrDefault(sk => sk.SeekerID == seek);
                     Log.Info(String.Format("Begining to overwrite the Seeker data for {0} {1}", sm.FirstName, sm.LastName));
 
@@ -324,7 +320,7 @@ namespace GDPR_Tool
                                 {
                                     int index = s.Comment.ToLower().IndexOf(item);
                                     string replaceTerm = s.Comment.Substring(index, item.Length);
-                                    s.Comment = s.Comment.Replace(replaceTerm, "Redacted");
+                                    s.Comment = Regex.Replace(s.Comment, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
                                     report.commentsEdited++;
                                     report.personalInfoRemoved += 1;
                                 }
@@ -372,7 +368,7 @@ namespace GDPR_Tool
                                     //create a new string with the text that was found from the message
                                     //this is to have the text that is in front of our replace term to make the replace for sure, in case the message has different case sensitivity(ie lowercase first name)
                                     string replaceTerm = m.Message1.Substring(index, searchTerm.Length);
-                                    m.Message1 = m.Message1.Replace(replaceTerm, "Redacted");
+                                    m.Message1 = Regex.Replace(m.Message1, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
                                     report.personalInfoRemoved += 1;
                                     report.messagesEdited += 1;
                                 }
@@ -410,7 +406,7 @@ namespace GDPR_Tool
             {
                 Log.Error("Exception in " + ex.TargetSite.Name, ex);
                 Console.WriteLine("Exception in " + ex.TargetSite.Name, ex);
-                return report;
+                throw;
             }
         }
 
@@ -470,7 +466,7 @@ namespace GDPR_Tool
                                             //create a new string with the text that was found from the message
                                             //this is to have the text that is in front of our replace term to make the replace for sure, in case the message has different case sensitivity(ie lowercase first name)
                                             string replaceTerm = m.Message1.Substring(index, searchTerm.Length);
-                                            m.Message1 = m.Message1.Replace(replaceTerm, "Redacted");
+                                            m.Message1 = Regex.Replace(m.Message1, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
                                             report.personalInfoRemoved += 1;
                                         }
                                     }
@@ -536,7 +532,7 @@ namespace GDPR_Tool
             {
                 Log.Error("Exception in " + ex.TargetSite.Name, ex);
                 Console.WriteLine("Exception in " + ex.TargetSite.Name, ex);
-                return report;
+                throw;
             }
         }
 
@@ -559,7 +555,7 @@ namespace GDPR_Tool
                     //all possible strings to search through the session and replace
                     var searchItems = new string[] { sm.ADName.ToLower(), sm.Email.ToLower(), sm.FirstName.ToLower(), sm.LastName.ToLower(), sm.SIP.ToLower() };
 
-                    report.UserReport(searchItems, false);
+                    report.UserReport(new string[] { sm.ADName, sm.Email, sm.FirstName, sm.LastName, sm.SIP }, false);
 
 
 
@@ -611,7 +607,7 @@ namespace GDPR_Tool
                                         //create a new string with the text that was found from the message
                                         //this is to have the text that is in front of our replace term to make the replace for sure, in case the message has different case sensitivity(ie lowercase first name)
                                         string replaceTerm = m.Message1.Substring(index, searchTerm.Length);
-                                        m.Message1 = m.Message1.Replace(replaceTerm, "Redacted");
+                                        m.Message1 = Regex.Replace(m.Message1, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
                                         report.messagesEdited += 1;
                                     }
                                 }
@@ -646,7 +642,7 @@ namespace GDPR_Tool
             {
                 Log.Error("Exception in " + ex.TargetSite.Name, ex);
                 Console.WriteLine("Exception in " + ex.TargetSite.Name, ex);
-                return report;
+                throw;
             }
         }
 

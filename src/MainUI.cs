@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Data.Linq;
+using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Chime.Utils;
@@ -255,8 +256,9 @@ namespace GDPR_Tool
                 if (getSettingsFileDialog.ShowDialog() == DialogResult.OK && getSettingsFileDialog.CheckFileExists)
                 {
                     Log.Info("User chose a file");
-                    // EndsWith is case-sensitive, so a file named "SETTINGS.XML" is rejected here.
-                    if (getSettingsFileDialog.SafeFileName.EndsWith(".xml"))
+                    // The extension is compared without regard to case, so "SETTINGS.XML" is
+                    // taken too.
+                    if (getSettingsFileDialog.SafeFileName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
                     {
                         Log.Info("File is an xml");
                         XmlConfigurationManager.Initialize(getSettingsFileDialog.FileName);
@@ -307,13 +309,10 @@ namespace GDPR_Tool
                         Log.Info("Saved settings.xml info to the settings");
 
                         string cString = ChimeSettings.DB.ConnectionString;
-                        // Takes the text between the first '=' and the first ';' of the connection
-                        // string as the database name. For "Initial Catalog=ChimeDB;Data
-                        // Source=srv" the start index is 16 and the result is "ChimeDB". This
-                        // relies on the first key in the string being the one that names the
-                        // database.
-                        int startIndex = cString.IndexOf('=') + 1;
-                        string dbName = cString.Substring(startIndex, cString.IndexOf(';') - startIndex);
+                        // The database name is the connection string's Initial Catalog (or
+                        // Database), wherever it stands. For "Data Source=srv;Initial
+                        // Catalog=ChimeDB" the result is "ChimeDB".
+                        string dbName = new SqlConnectionStringBuilder(cString).InitialCatalog;
 
                         infoRichTextBox.Text = "The Chime GDPR Application has succesfully opened the settings.xml file and is now connected to the Chime database: " + dbName + " \n \n";
 
@@ -496,23 +495,24 @@ namespace GDPR_Tool
                 foreach (Chime.Entities.Expert expert in expertList)
                 {
                     // Display fallback order is Email, then URI, then first and last name, then
-                    // LoginName. An expert with all of these empty adds no row.
-                    if (expert.Email != "")
+                    // LoginName. A null field counts as empty. An expert with all of these empty adds
+                    // no row.
+                    if (!string.IsNullOrEmpty(expert.Email))
                     {
                         infoRichTextBox.Text += expert.Email + "\n";
                         ChooseUserListBox.Items.Add(expert.Email);
                     }
-                    else if (expert.URI != "")
+                    else if (!string.IsNullOrEmpty(expert.URI))
                     {
                         infoRichTextBox.Text += expert.URI + "\n";
                         ChooseUserListBox.Items.Add(expert.URI);
                     }
-                    else if (expert.FirstName != "" || expert.LastName != "")
+                    else if (!string.IsNullOrEmpty(expert.FirstName) || !string.IsNullOrEmpty(expert.LastName))
                     {
                         infoRichTextBox.Text += string.Format("{0} {1}", expert.FirstName, expert.LastName) + "\n";
                         ChooseUserListBox.Items.Add(string.Format("{0} {1}", expert.FirstName, expert.LastName));
                     }
-                    else if (expert.LoginName != "")
+                    else if (!string.IsNullOrEmpty(expert.LoginName))
                     {
                         infoRichTextBox.Text += expert.LoginName + "\n";
                         ChooseUserListBox.Items.Add(expert.LoginName);
@@ -537,23 +537,24 @@ namespace GDPR_Tool
                 foreach (Chime.Entities.Seeker seeker in seekerList)
                 {
                     // Display fallback order is Email, then SIP, then first and last name, then
-                    // ADName. A seeker with all of these empty adds no row.
-                    if (seeker.Email != "")
+                    // ADName. A null field counts as empty. A seeker with all of these empty adds
+                    // no row.
+                    if (!string.IsNullOrEmpty(seeker.Email))
                     {
                         infoRichTextBox.Text += seeker.Email + "\n";
                         ChooseUserListBox.Items.Add(seeker.Email);
                     }
-                    else if (seeker.SIP != "")
+                    else if (!string.IsNullOrEmpty(seeker.SIP))
                     {
                         infoRichTextBox.Text += seeker.SIP + "\n";
                         ChooseUserListBox.Items.Add(seeker.SIP);
                     }
-                    else if (seeker.FirstName != "" || seeker.LastName != "")
+                    else if (!string.IsNullOrEmpty(seeker.FirstName) || !string.IsNullOrEmpty(seeker.LastName))
                     {
                         infoRichTextBox.Text += string.Format("{0} {1}", seeker.FirstName, seeker.LastName) + "\n";
                         ChooseUserListBox.Items.Add(string.Format("{0} {1}", seeker.FirstName, seeker.LastName));
                     }
-                    else if (seeker.ADName != "")
+                    else if (!string.IsNullOrEmpty(seeker.ADName))
                     {
                         infoRichTextBox.Text += seeker.ADName + "\n";
                         ChooseUserListBox.Items.Add(seeker.ADName);
@@ -702,7 +703,7 @@ namespace GDPR_Tool
                     {
                         // The removal path passes true as the first argument and the overwrite
                         // path passes false.
-                        report.ExportToCSV(true, Properties.Settings.Default.ReportsPath + "\\GDPR_Report_" + name + DateTime.Now.ToString("_yyyy_MM_dd_mmm") + ".csv");
+                        report.ExportToCSV(true, Properties.Settings.Default.ReportsPath + "\\GDPR_Report_" + name + DateTime.Now.ToString("_yyyy_MM_dd_HHmm") + ".csv");
                     }
                     else
                     {
@@ -719,7 +720,7 @@ namespace GDPR_Tool
                             saveReportFileDialog.Filter = "CSV|*.csv";
                             // The name has no extension. The .csv comes from the filter, because
                             // SaveFileDialog adds the extension by default.
-                            saveReportFileDialog.FileName = "GDPR_Report_" + name + DateTime.Now.ToString("_yyyy_MM_dd_mmm");
+                            saveReportFileDialog.FileName = "GDPR_Report_" + name + DateTime.Now.ToString("_yyyy_MM_dd_HHmm");
                             bool check = false;
                             // The loop ends only when a file is written or the user answers No to
                             // choosing the path again.
@@ -856,7 +857,7 @@ namespace GDPR_Tool
                     // without asking.
                     if (Properties.Settings.Default.GenerateReports)
                     {
-                        report.ExportToCSV(false, Properties.Settings.Default.ReportsPath + "\\GDPR_Report_" + name + DateTime.Now.ToString("_yyyy_MM_dd_mmm") + ".csv");
+                        report.ExportToCSV(false, Properties.Settings.Default.ReportsPath + "\\GDPR_Report_" + name + DateTime.Now.ToString("_yyyy_MM_dd_HHmm") + ".csv");
                     }
                     else
                     {
@@ -872,7 +873,7 @@ namespace GDPR_Tool
                             Log.Info("User selected to export report");
                             saveReportFileDialog.Filter = "CSV|*.csv";
                             // The .csv extension comes from the filter.
-                            saveReportFileDialog.FileName = "GDPR_Report_" + name + DateTime.Now.ToString("_yyyy_MM_dd_mmm");
+                            saveReportFileDialog.FileName = "GDPR_Report_" + name + DateTime.Now.ToString("_yyyy_MM_dd_HHmm");
                             bool check = false;
                             // The loop repeats until the file is written or the user declines to
                             // choose a path again.

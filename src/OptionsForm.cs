@@ -382,6 +382,7 @@ namespace GDPR_Tool
                 // Log the exception and write it to the console
                 Log.Error("Exception in " + ex.TargetSite.Name, ex);
                 System.Console.WriteLine("Exception in " + ex.TargetSite.Name, ex);
+                MessageBoxEx.Show(this, "Unable to save your changes. Please try again...", "Error");
             }
         }
     }

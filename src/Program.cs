@@ -73,7 +73,7 @@ namespace GDPR_Tool
                 report.End();
                 if (Properties.Settings.Default.GenerateReports)
                 {
-                    report.ExportBulkToCSV(Properties.Settings.Default.ReportsPath + "\\GDPR_Bulk_Delete_Report_" + DateTime.Now.ToString("_yyyy_MM_dd_mmm") + ".csv");
+                    report.ExportBulkToCSV(Properties.Settings.Default.ReportsPath + "\\GDPR_Bulk_Delete_Report_" + DateTime.Now.ToString("_yyyy_MM_dd_HHmm") + ".csv");
                 }
             }
             catch (Exception ex)

@@ -89,8 +89,8 @@ namespace GDPR_Tool
                 // Set the timing information.
                 timeFinished = DateTime.Now;
                 // If End runs without a Start, timeStarted is DateTime.MinValue and the elapsed
-                // time is very large. The format drops hours and days: 1 h 2 min 3.456 s prints as
-                // 02:03:456.
+                // time is very large. Hours and days count into the minutes: 1 h 2 min 3.456 s
+                // prints as 62:03:456.
                 timeElapsed = timeFinished - timeStarted;
 
                 // Timing information.
@@ -99,7 +99,7 @@ namespace GDPR_Tool
                     $"App Opened, {appOpened}",
                     $"Removal Started, {timeStarted}",
                     $"Removal Ended, {timeFinished}",
-                    $"Time Elapsed (min:sec:mili), " + timeElapsed.ToString(@"mm\:ss\:fff"));
+                    $"Time Elapsed (min:sec:mili), {(long)timeElapsed.TotalMinutes:00}" + timeElapsed.ToString(@"\:ss\:fff"));
 
             }
             catch (Exception ex)
@@ -210,6 +210,7 @@ namespace GDPR_Tool
             catch (Exception ex)
             {
                 Log.Error("Exception in " + ex.TargetSite.Name, ex);
+                throw;
             }
         }
 
@@ -264,6 +265,7 @@ namespace GDPR_Tool
             catch (Exception ex)
             {
                 Log.Error("Exception in " + ex.TargetSite.Name, ex);
+                throw;
             }
         }
     }

@@ -63,7 +63,7 @@ namespace GDPR_Tool
                     Log.Info("User chose a file");
 
                     // Checks to see if the user selected the settings.xml file.
-                    if (getSettingsFileDialog.SafeFileName.EndsWith(".xml"))
+                    if (getSettingsFileDialog.SafeFileName.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
                     {
                         Log.Info("File is an xml");
 

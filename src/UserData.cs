@@ -77,8 +77,8 @@ namespace GDPR_Tool
             lastName = LastName;
             emailAdress = EmailAdress;
             sipURI = SipURI;
-            isSeeker = false;
-            isChimeUser = true;
+            isSeeker = true;
+            isChimeUser = false;
             seekerID = SeekerID;
         }
 

@@ -39,5 +39,19 @@ namespace GDPR_Tool.Tests
             Assert.Equal(new[] { 3 }, DatabaseCRUD.FindSeekers("Carol").Select(s => s.SeekerID));
             Assert.Empty(DatabaseCRUD.FindSeekers("nobody"));
         }
+
+        [Fact]
+        public void EveryFoundAgentGetsARowWhenAFieldIsNull()
+        {
+            using (MainUI main = new MainUI())
+            using (Timer closeErrorBox = new Timer { Interval = 3000, Enabled = true })
+            {
+                // A failing helper shows a modal error box; closing it lets the test fail instead of hang.
+                closeErrorBox.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f != main).ToList().ForEach(f => f.Close());
+                main.HandleExpertResults(2, new[] { new Chime.Entities.Expert { Email = null, URI = "sip:a@contoso.example" }, new Chime.Entities.Expert { Email = "b@contoso.example" } });
+
+                Assert.Equal(new[] { "sip:a@contoso.example", "b@contoso.example" }, ((ListBox)main.Controls.Find("ChooseUserListBox", true).Single()).Items.Cast<string>());
+            }
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Chime.Entities;
@@ -72,6 +73,8 @@ namespace GDPR_Tool.Tests
                 Assert.Equal("Hello Bob, Redacted Redacted here, the refund is on its way to bjones@example.org", reply.Message1);
                 Assert.Equal("sip:Redacted-Agent@no.email", reply.SenderURI);
                 Assert.Equal("john: invoice sent by Redacted@contoso.example", dc.Sessions.Single(s => s.SessionID == 4).SessionComments.Single().Comment);
+                // Every casing of her name goes.
+                Assert.Equal("Glad to help Bob. Redacted, can you take the invoice? Thanks, Redacted!", dc.Sessions.Single(s => s.SessionID == 4).Messages.ElementAt(1).Message1);
                 // Maria was in session 1 but did not take part: its messages keep her name.
                 Assert.Equal("Maria Garcia joining, john can you send the link?", dc.Sessions.Single(s => s.SessionID == 1).Messages.ElementAt(2).Message1);
                 Assert.True(dc.Experts.Single(e => e.ExpertID == 2).QueueExperts.Single().IsArchived);
@@ -101,13 +104,13 @@ namespace GDPR_Tool.Tests
         }
 
         [Fact]
-        public void UnknownPersonChangesNothing()
+        public void UnknownPersonFailsAndChangesNothing()
         {
             StubDatabase db = new StubDatabase();
             string before = File.ReadAllText(db.DataFile);
 
-            Assert.Equal(0, DatabaseCRUD.RemoveExpertData(99, new Reporting()).sessionsEdited);
-            Assert.Equal(0, DatabaseCRUD.OverwriteSeekerData(99, new Reporting()).sessionsEdited);
+            Assert.ThrowsAny<Exception>(() => DatabaseCRUD.RemoveExpertData(99, new Reporting()));
+            Assert.ThrowsAny<Exception>(() => DatabaseCRUD.OverwriteSeekerData(99, new Reporting()));
             Assert.Equal(before, File.ReadAllText(db.DataFile));
         }
 
