@@ -78,7 +78,7 @@ namespace GDPR_Tool
                     Log.Info("settings.xml detected");
                     getSettingsFileDialog.FileName = Properties.Settings.Default.SettingsXML;
                     XmlConfigurationManager.Initialize(Properties.Settings.Default.SettingsXML);
-                    object x = ChimeSettings.DB.GetConnectionString();
+                    ChimeSettings.DB.GetConnectionString();
 
                     // The saved file and folder are passed back in so that a successful connection
                     // saves them again unchanged.
@@ -262,7 +262,7 @@ namespace GDPR_Tool
                     {
                         Log.Info("File is an xml");
                         XmlConfigurationManager.Initialize(getSettingsFileDialog.FileName);
-                        object x = ChimeSettings.DB.GetConnectionString();
+                        ChimeSettings.DB.GetConnectionString();
 
                         // The folder is found by cutting "\" plus the file name off the full path.
                         // For example "C:\Chime\settings.xml" becomes "C:\Chime".
@@ -363,8 +363,8 @@ namespace GDPR_Tool
         {
             try
             {
-                // 13 is the Enter key. Pressing it runs the same search as the button.
-                if (e.KeyValue == 13)
+                // Pressing Enter runs the same search as the button.
+                if (e.KeyCode == Keys.Enter)
                 {
                     EnterNameButton.PerformClick();
                 }
