@@ -109,7 +109,7 @@ namespace GDPR_Tool
         /// Messages and comments keep their text apart from matched personal strings. Counts are
         /// added to the given report, which is returned.
         /// </summary>
-        public static Reporting OverwriteExpertData(int exp, Reporting report)
+        public static Reporting OverwriteExpertData(int expertID, Reporting report)
         {
             try
             {
@@ -117,7 +117,7 @@ namespace GDPR_Tool
                 {
                     // An unknown id gives null here and the next line throws, and the catch
                     // hands the exception on to the caller.
-                    Expert em = dc.Experts.FirstOrDefault(ex => ex.ExpertID == exp);
+                    Expert em = dc.Experts.FirstOrDefault(ex => ex.ExpertID == expertID);
                     Log.Info(String.Format("Begining to overwrite the Expert data for {0} {1}", em.FirstName, em.LastName));
 
                     //Get the sessions that the Expert is a participant in
@@ -279,7 +279,7 @@ namespace GDPR_Tool
         /// and matched personal strings in messages, alert recipients and the profile. Message text
         /// is kept apart from the replacements.
         /// </summary>
-        public static Reporting OverwriteSeekerData(int seek, Reporting report)
+        public static Reporting OverwriteSeekerData(int seekerID, Reporting report)
         {
             try
             {
@@ -287,7 +287,7 @@ namespace GDPR_Tool
                 {
                     // An unknown id gives null here and the next line throws, and the catch
                     // hands the exception on to the caller.
-                    Seeker sm = dc.Seekers.FirstOrDefault(sk => sk.SeekerID == seek);
+                    Seeker sm = dc.Seekers.FirstOrDefault(sk => sk.SeekerID == seekerID);
                     Log.Info(String.Format("Begining to overwrite the Seeker data for {0} {1}", sm.FirstName, sm.LastName));
 
                     //get the sessions the seeker is in
@@ -415,13 +415,13 @@ namespace GDPR_Tool
         /// comment in those sessions is replaced, and seeker messages have matched strings
         /// replaced. Chat room, profile and queue changes match OverwriteExpertData.
         /// </summary>
-        public static Reporting RemoveExpertData(int exp, Reporting report)
+        public static Reporting RemoveExpertData(int expertID, Reporting report)
         {
             try
             {
                 using (QMLyncDataContext dc = DataExtensions.GetContext())
                 {
-                    Expert em = dc.Experts.FirstOrDefault(ex => ex.ExpertID == exp);
+                    Expert em = dc.Experts.FirstOrDefault(ex => ex.ExpertID == expertID);
                     Log.Info(String.Format("Begining the removal of Expert data for {0} {1}", em.FirstName, em.LastName));
 
                     //Get the sessions that the Expert is a participant in
@@ -541,13 +541,13 @@ namespace GDPR_Tool
         /// replaced. Seeker messages are replaced whole, and agent messages get matched strings
         /// replaced.
         /// </summary>
-        public static Reporting RemoveSeekerData(int seek, Reporting report)
+        public static Reporting RemoveSeekerData(int seekerID, Reporting report)
         {
             try
             {
                 using (QMLyncDataContext dc = DataExtensions.GetContext())
                 {
-                    Seeker sm = dc.Seekers.FirstOrDefault(sk => sk.SeekerID == seek);
+                    Seeker sm = dc.Seekers.FirstOrDefault(sk => sk.SeekerID == seekerID);
                     Log.Info(String.Format("Begining to overwrite the Seeker data for {0} {1}", sm.FirstName, sm.LastName));
 
                     //get the sessions the seeker is in
@@ -675,7 +675,7 @@ namespace GDPR_Tool
                     Log.Info("Pulled the sessions based on retention time");
 
                     // Count() runs its own query, and the foreach below runs the filter again.
-                    Log.Info(String.Format("About to modify {0} sessions with a {1} day retention", oldSessions.Count(), days.ToString()));
+                    Log.Info(String.Format("About to modify {0} sessions with a {1} day retention", oldSessions.Count(), days));
 
                     // Every selected session must have a Question row, because the next statement
                     // writes through it.
@@ -691,39 +691,31 @@ namespace GDPR_Tool
                         if (Properties.Settings.Default.KeepMetaData == true)
                         {
                             //create a dictionary for the existing metadata and pull out only what is important if we're saving it
-                            SeekerDataDictionary d = new SeekerDataDictionary(session.MetaData);
-                            Dictionary<string, string> d1 = d.ToDictionary();
-                            Dictionary<string, string> d2 = new Dictionary<string, string>();
-                            string serializedMetadata;
+                            SeekerDataDictionary metaData = new SeekerDataDictionary(session.MetaData);
+                            Dictionary<string, string> keptMetaData = new Dictionary<string, string>();
 
-                            foreach (KeyValuePair<string, string> pair in d1)
+                            foreach (KeyValuePair<string, string> pair in metaData.ToDictionary())
                             {
                                 // Only these keys survive; everything else in the metadata is
                                 // dropped.
                                 if(pair.Key == "skillTags" || pair.Key == "Session ID" || pair.Key == "Session GUID" || pair.Key == "id" || pair.Key == "queue"|| pair.Key == "locale")
                                 {
-                                    d2.Add(pair.Key, pair.Value);
+                                    keptMetaData.Add(pair.Key, pair.Value);
                                 }
                             }
                             // This Add cannot collide, since "gdpr" is not among the kept keys and
-                            // d2 starts empty.
-                            d2.Add("gdpr", "gdpr");
-                            SeekerDataDictionary d3 = new SeekerDataDictionary(d2);
-                            serializedMetadata = d3.ToJson();
-                            session.MetaData = serializedMetadata;
+                            // keptMetaData starts empty.
+                            keptMetaData.Add("gdpr", "gdpr");
+                            session.MetaData = new SeekerDataDictionary(keptMetaData).ToJson();
                         }
                         else
                         {
-                            SeekerDataDictionary d = new SeekerDataDictionary(session.MetaData);
-                            Dictionary<string, string> d2 = new Dictionary<string, string>();
-                            string serializedMetadata;
+                            Dictionary<string, string> keptMetaData = new Dictionary<string, string>();
                             // In this branch the metadata is reduced to the marker alone.
-                            d2.Add("gdpr", "gdpr");
+                            keptMetaData.Add("gdpr", "gdpr");
                             Log.Info("Added the gdpr metadata to the session");
 
-                            SeekerDataDictionary d3 = new SeekerDataDictionary(d2);
-                            serializedMetadata = d3.ToJson();
-                            session.MetaData = serializedMetadata;
+                            session.MetaData = new SeekerDataDictionary(keptMetaData).ToJson();
                         }
                         
                         IQueryable<Message> messageDelete = dc.Messages.Where(a => a.SessionID == session.SessionID);
