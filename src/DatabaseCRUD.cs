@@ -169,18 +169,10 @@ namespace GDPR_Tool
                                     // "Redacted".
                                     if(searchTerm != "" && m.Message1.ToLower().Contains(searchTerm))
                                     {
-                                        //find where the string is in the message
-                                        int index = m.Message1.ToLower().IndexOf(searchTerm);
-
-                                        //create a new string with the text that was found from the message
-                                        //this is to have the text that is in front of our replace term to make the replace for sure, in case the message has different case sensitivity(ie lowercase first name)
-                                        string replaceTerm = m.Message1.Substring(index, searchTerm.Length);
-                                        // replaceTerm is cut from the original text at the first
-                                        // case-insensitive hit. The replace ignores case too, so
-                                        // every occurrence goes, whatever its casing. Example:
-                                        // "thanks John, john" with term "john" gives "thanks
-                                        // Redacted, Redacted".
-                                        m.Message1 = Regex.Replace(m.Message1, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
+                                        // The replace ignores case, so every occurrence goes,
+                                        // whatever its casing. Example: "thanks John, john" with
+                                        // term "john" gives "thanks Redacted, Redacted".
+                                        m.Message1 = Regex.Replace(m.Message1, Regex.Escape(searchTerm), "Redacted", RegexOptions.IgnoreCase);
                                         report.personalInfoRemoved += 1;
                                         report.messagesEdited += 1;
                                     }
@@ -196,9 +188,7 @@ namespace GDPR_Tool
                                 {
                                     if(search != "" && sc.Comment.ToLower().Contains(search))
                                     {
-                                        int index = sc.Comment.ToLower().IndexOf(search);
-                                        string replaceTerm = sc.Comment.Substring(index, search.Length);
-                                        sc.Comment = Regex.Replace(sc.Comment, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
+                                        sc.Comment = Regex.Replace(sc.Comment, Regex.Escape(search), "Redacted", RegexOptions.IgnoreCase);
                                         report.personalInfoRemoved += 1;
                                         report.commentsEdited += 1;
                                     }
@@ -318,9 +308,7 @@ namespace GDPR_Tool
                             {
                                 if (item != "" && s.Comment.ToLower().Contains(item))
                                 {
-                                    int index = s.Comment.ToLower().IndexOf(item);
-                                    string replaceTerm = s.Comment.Substring(index, item.Length);
-                                    s.Comment = Regex.Replace(s.Comment, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
+                                    s.Comment = Regex.Replace(s.Comment, Regex.Escape(item), "Redacted", RegexOptions.IgnoreCase);
                                     report.commentsEdited++;
                                     report.personalInfoRemoved += 1;
                                 }
@@ -362,13 +350,7 @@ namespace GDPR_Tool
                             {
                                 if(searchTerm != "" && m.Message1.ToLower().Contains(searchTerm))
                                 {
-                                    //find where the string is in the message
-                                    int index = m.Message1.ToLower().IndexOf(searchTerm);
-
-                                    //create a new string with the text that was found from the message
-                                    //this is to have the text that is in front of our replace term to make the replace for sure, in case the message has different case sensitivity(ie lowercase first name)
-                                    string replaceTerm = m.Message1.Substring(index, searchTerm.Length);
-                                    m.Message1 = Regex.Replace(m.Message1, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
+                                    m.Message1 = Regex.Replace(m.Message1, Regex.Escape(searchTerm), "Redacted", RegexOptions.IgnoreCase);
                                     report.personalInfoRemoved += 1;
                                     report.messagesEdited += 1;
                                 }
@@ -460,13 +442,7 @@ namespace GDPR_Tool
                                     {
                                         if (searchTerm != "" && m.Message1.ToLower().Contains(searchTerm))
                                         {
-                                            //find where the string is in the message
-                                            int index = m.Message1.ToLower().IndexOf(searchTerm);
-
-                                            //create a new string with the text that was found from the message
-                                            //this is to have the text that is in front of our replace term to make the replace for sure, in case the message has different case sensitivity(ie lowercase first name)
-                                            string replaceTerm = m.Message1.Substring(index, searchTerm.Length);
-                                            m.Message1 = Regex.Replace(m.Message1, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
+                                            m.Message1 = Regex.Replace(m.Message1, Regex.Escape(searchTerm), "Redacted", RegexOptions.IgnoreCase);
                                             report.personalInfoRemoved += 1;
                                         }
                                     }
@@ -601,13 +577,7 @@ namespace GDPR_Tool
                                 {
                                     if (searchTerm != "" && m.Message1.ToLower().Contains(searchTerm))
                                     {
-                                        //find where the string is in the message
-                                        int index = m.Message1.ToLower().IndexOf(searchTerm);
-
-                                        //create a new string with the text that was found from the message
-                                        //this is to have the text that is in front of our replace term to make the replace for sure, in case the message has different case sensitivity(ie lowercase first name)
-                                        string replaceTerm = m.Message1.Substring(index, searchTerm.Length);
-                                        m.Message1 = Regex.Replace(m.Message1, Regex.Escape(replaceTerm), "Redacted", RegexOptions.IgnoreCase);
+                                        m.Message1 = Regex.Replace(m.Message1, Regex.Escape(searchTerm), "Redacted", RegexOptions.IgnoreCase);
                                         report.messagesEdited += 1;
                                     }
                                 }
